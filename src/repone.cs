@@ -1,0 +1,45 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class repone : MonoBehaviour
+{
+    public GameObject pelota1;
+    public GameObject pelota2;
+    public GameObject pelota3;
+    // Start is called before the first frame update
+    void Start()
+    {
+        InvokeRepeating("nuevaPelota", 60, 10);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    void nuevaPelota() {
+        instancia("pelota1", new Vector3(pelota1.transform.position.x, pelota1.transform.position.y, pelota1.transform.position.z));
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if(other.tag=="pelota1")
+            instancia("pelota1", new Vector3(pelota1.transform.position.x, pelota1.transform.position.y, pelota1.transform.position.z));
+        if (other.tag == "pelota2")
+            instancia("pelota2", new Vector3(pelota2.transform.position.x, pelota2.transform.position.y, pelota2.transform.position.z));
+        if (other.tag == "pelota3")
+            instancia("pelota3", new Vector3(pelota3.transform.position.x, pelota3.transform.position.y, pelota3.transform.position.z));
+        var tempo = destruye(12, other.gameObject);
+        StartCoroutine(tempo);
+    }
+
+    void instancia(string prefab, Vector3 pos)
+    {
+        Instantiate(Resources.Load<GameObject>(prefab), pos, Quaternion.identity);
+    }
+    IEnumerator destruye(float seconds, GameObject g)
+    {
+        yield return new WaitForSeconds(seconds);
+        Destroy(g);
+    }
+}
