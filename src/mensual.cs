@@ -36,7 +36,7 @@ public class mensual : MonoBehaviour
             Debug.Log(www.text);
             leeCodigo(www.text);
             string a= System.DateTime.Now.ToString("MM");
-            PlayerPrefs.SetString("last",a);
+            if(!deboCerrar) PlayerPrefs.SetString("last",a);
         }
         else {
             Debug.Log("ERROR: " + www.error);
