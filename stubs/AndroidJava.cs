@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        readonly string className;
+        internal readonly string className;
 
         public AndroidJavaObject(string className, params object[] args) => this.className = className;
 
@@ -19,9 +19,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        readonly string className;
-
-        public AndroidJavaClass(string className) : base(className) => this.className = className;
+        public AndroidJavaClass(string className) : base(className) { }
 
         public T GetStatic<T>(string fieldName) => (T)(object)new AndroidJavaObject(className + "." + fieldName);
     }
