@@ -117,14 +117,17 @@ public class cojeConMano : MonoBehaviour
 
         objectInHandR.GetComponent<Rigidbody>().isKinematic = false;
         objectInHandR.transform.SetParent(null);
-        // Controller velocity is in tracking space, so it is rotated into world space and scaled
-        // by 1.7; a 2 m/s swing throws at 3.4 m/s.
+        // Controller velocities are in tracking space, so they are rotated into world space; the
+        // linear one is scaled by 1.7, so a 2 m/s swing throws at 3.4 m/s.
         objectInHandR.GetComponent<Rigidbody>().velocity = trackingSpace.rotation * OVRInput.GetLocalControllerVelocity(m_controller)* 1.7f;
 
-        objectInHandR.GetComponent<Rigidbody>().angularVelocity = OVRInput.GetLocalControllerAngularVelocity(m_controller);
+        objectInHandR.GetComponent<Rigidbody>().angularVelocity = trackingSpace.rotation * OVRInput.GetLocalControllerAngularVelocity(m_controller);
         objectInHandR = null;
       }
       else{
+        // The left hand still holds it, so it follows that hand.
+        foreach(cojeConMano mano in FindObjectsOfType<cojeConMano>())
+          if(mano.objectInHandL == objectInHandR) objectInHandR.transform.SetParent(mano.transform);
         objectInHandR = null;
       }
        // Zero means an empty hand, since the shared record stores instance IDs.
@@ -146,10 +149,12 @@ public class cojeConMano : MonoBehaviour
         objectInHandL.GetComponent<Rigidbody>().isKinematic = false;
         objectInHandL.transform.SetParent(null);
         objectInHandL.GetComponent<Rigidbody>().velocity = trackingSpace.rotation * OVRInput.GetLocalControllerVelocity(m_controller)* 1.7f;
-        objectInHandL.GetComponent<Rigidbody>().angularVelocity = OVRInput.GetLocalControllerAngularVelocity(m_controller);
+        objectInHandL.GetComponent<Rigidbody>().angularVelocity = trackingSpace.rotation * OVRInput.GetLocalControllerAngularVelocity(m_controller);
         objectInHandL = null;
       }
       else{
+        foreach(cojeConMano mano in FindObjectsOfType<cojeConMano>())
+          if(mano.objectInHandR == objectInHandL) objectInHandL.transform.SetParent(mano.transform);
         objectInHandL = null;
       }
 

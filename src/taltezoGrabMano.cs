@@ -39,7 +39,7 @@ public class taltezoGrabMano : MonoBehaviour
     {
         if (m_controller == OVRInput.Controller.LTouch)
         {
-            if ((OVRInput.Get(OVRInput.Axis1D.PrimaryHandTrigger) > 0.2) && CollidingObject)
+            if ((OVRInput.Get(OVRInput.Axis1D.PrimaryHandTrigger) > 0.2) && CollidingObject && objectInHand == null)
             {
                 GrabObject();
             }
@@ -50,7 +50,7 @@ public class taltezoGrabMano : MonoBehaviour
         }
         if (m_controller == OVRInput.Controller.RTouch)
         {
-            if ((OVRInput.Get(OVRInput.Axis1D.SecondaryHandTrigger) > 0.2) && CollidingObject)
+            if ((OVRInput.Get(OVRInput.Axis1D.SecondaryHandTrigger) > 0.2) && CollidingObject && objectInHand == null)
             {
                 GrabObject();
             }
@@ -73,7 +73,7 @@ public class taltezoGrabMano : MonoBehaviour
         objectInHand.GetComponent<Rigidbody>().useGravity = true;
         objectInHand.transform.SetParent(null);
         objectInHand.GetComponent<Rigidbody>().velocity = trackingSpace.rotation * OVRInput.GetLocalControllerVelocity(m_controller) * 1.7f;
-        objectInHand.GetComponent<Rigidbody>().angularVelocity = OVRInput.GetLocalControllerAngularVelocity(m_controller);
+        objectInHand.GetComponent<Rigidbody>().angularVelocity = trackingSpace.rotation * OVRInput.GetLocalControllerAngularVelocity(m_controller);
         objectInHand = null;
     }
 

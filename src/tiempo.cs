@@ -40,6 +40,7 @@ public class tiempo : MonoBehaviour
         timerText2.text = timerText.text;
         if (minutes <=0 && seconds<=0)
         {
+            shouldStop = true;
             StartCoroutine(Salir(1));
         }
     }

@@ -56,7 +56,7 @@ namespace UnityEngine
             else if (obj is Component c) c.gameObject.components.Remove(c);
         }
 
-        // Host side: the live components of the scene.
+        // The live components of the scene.
         public static T[] FindObjectsOfType<T>() where T : Object =>
             PlayerLoop.scene.SelectMany(g => g.components).OfType<T>().ToArray();
     }

@@ -26,6 +26,7 @@ public class ManosPruebas : Prueba
         Assert.Equal(0, p.manos.getManoR());
         Assert.Null(p.manoDerecha.objectInHandR);
         Assert.Equal(pelota, p.manoIzquierda.objectInHandL);
+        Assert.Equal(p.manoIzquierda.transform, pelota.transform.parent);
         Assert.True(cuerpo.isKinematic);
 
         Set(Axis1D.SecondaryHandTrigger, 0.9f);
@@ -35,7 +36,7 @@ public class ManosPruebas : Prueba
         Assert.Equal(0, p.manos.getManoL());
         Assert.Null(p.manoIzquierda.objectInHandL);
         Assert.Equal(pelota, p.manoDerecha.objectInHandR);
-        Assert.NotNull(pelota.transform.parent);
+        Assert.Equal(p.manoDerecha.transform, pelota.transform.parent);
         Assert.True(cuerpo.isKinematic);
 
         SetLocalControllerVelocity(Controller.RTouch, new Vector3(1, 0, 2));
@@ -100,6 +101,8 @@ public class ManosPruebas : Prueba
         Escena.Corre(Escena.Paso);
         Assert.Equal(mano.transform, pelota.transform.parent);
         Assert.True(cuerpo.isKinematic);
+        Escena.Entra(coge, p.pelotas[2]);
+        Escena.Corre(Escena.Paso);
 
         SetLocalControllerVelocity(Controller.RTouch, new Vector3(0, 1, 2));
         SetLocalControllerAngularVelocity(Controller.RTouch, new Vector3(1, 0, 0));
