@@ -121,8 +121,7 @@ namespace UnityEngine
             foreach (var g in scene.ToArray()) Object.Destroy(g);
         }
 
-        static MonoBehaviour[] Behaviours() =>
-            scene.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         // Unity finds these methods by name, private or not.
         internal static void Call(object target, string method, params object[] args) =>
