@@ -45,8 +45,7 @@ using System.Collections;
  	/// </summary>
  	void  instancia(float destroyAt, string prefab, Vector3 pos){
  		GameObject item = Instantiate(Resources.Load<GameObject>(prefab), pos, Quaternion.identity);
- 		IEnumerator coroutine = destruye(destroyAt, item);
- 		StartCoroutine(coroutine);
+ 		StartCoroutine(destruye(destroyAt, item));
  	}
  	IEnumerator destruye (float seconds, GameObject g){
  		yield return new WaitForSeconds(seconds);

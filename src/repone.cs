@@ -29,8 +29,7 @@ public class repone : MonoBehaviour
             instancia("pelota2", new Vector3(pelota2.transform.position.x, pelota2.transform.position.y, pelota2.transform.position.z));
         if (other.tag == "pelota3")
             instancia("pelota3", new Vector3(pelota3.transform.position.x, pelota3.transform.position.y, pelota3.transform.position.z));
-        var tempo = destruye(12, other.gameObject);
-        StartCoroutine(tempo);
+        StartCoroutine(destruye(12, other.gameObject));
     }
 
     void instancia(string prefab, Vector3 pos)

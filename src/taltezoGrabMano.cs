@@ -79,9 +79,8 @@ public class taltezoGrabMano : MonoBehaviour
 
     void instancia(float destroyAt, string prefab, Vector3 pos)
     {
-        var instanceB = Instantiate(Resources.Load<GameObject>(prefab), pos, Quaternion.identity);
-        var tempoB = destruye(destroyAt, instanceB);
-        StartCoroutine(tempoB);
+        var item = Instantiate(Resources.Load<GameObject>(prefab), pos, Quaternion.identity);
+        StartCoroutine(destruye(destroyAt, item));
     }
     IEnumerator destruye(float seconds, GameObject g)
     {
