@@ -19,16 +19,16 @@ public class repone : MonoBehaviour
         
     }
     void nuevaPelota() {
-        instancia("pelota1", new Vector3(pelota1.transform.position.x, pelota1.transform.position.y, pelota1.transform.position.z));
+        instancia("pelota1", pelota1.transform.position);
     }
     private void OnTriggerEnter(Collider other)
     {
         if(other.tag=="pelota1")
-            instancia("pelota1", new Vector3(pelota1.transform.position.x, pelota1.transform.position.y, pelota1.transform.position.z));
+            instancia("pelota1", pelota1.transform.position);
         if (other.tag == "pelota2")
-            instancia("pelota2", new Vector3(pelota2.transform.position.x, pelota2.transform.position.y, pelota2.transform.position.z));
+            instancia("pelota2", pelota2.transform.position);
         if (other.tag == "pelota3")
-            instancia("pelota3", new Vector3(pelota3.transform.position.x, pelota3.transform.position.y, pelota3.transform.position.z));
+            instancia("pelota3", pelota3.transform.position);
         StartCoroutine(destruye(12, other.gameObject));
     }
 
